@@ -1,5 +1,14 @@
 namespace CleanerPC;
 
+/// <summary>
+/// Files targets clean the paths they list; RecycleBin empties the Recycle Bin.
+/// </summary>
+public enum CleanupKind
+{
+    Files,
+    RecycleBin
+}
+
 public sealed record CleanupTarget(
     string Id,
     string Title,

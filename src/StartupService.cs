@@ -4,6 +4,27 @@ using System.Text.Json;
 
 namespace CleanerPC;
 
+public enum StartupSource
+{
+    RegistryCurrentUser,
+    RegistryLocalMachine,
+    StartupFolder,
+    ScheduledTask
+}
+
+/// <summary>
+/// RegistryView is the view a registry entry was read from; BackupPath holds a file item's scope
+/// tag or backup file.
+/// </summary>
+public sealed record StartupItem(
+    string Name,
+    string Command,
+    StartupSource Source,
+    string Location,
+    bool Enabled,
+    RegistryView RegistryView = RegistryView.Default,
+    string? BackupPath = null);
+
 /// <summary>
 /// Collects startup entries from the Run keys, both startup folders, the backup store and logon or
 /// boot scheduled tasks, and switches them between live and backed-up states.
