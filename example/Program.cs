@@ -19,7 +19,7 @@ Console.WriteLine(Lang.T("nav.startup"));
 foreach (var item in StartupService.GetItems())
     Console.WriteLine($"  {item.Name}  {Lang.T(item.Enabled ? "startup.enabled" : "startup.disabled")}  {Lang.T(SourceKey(item.Source))}  {item.Command}");
 
-static string Size(long bytes) => $"{bytes / 1024d / 1024 / 1024:0.00} GB";
+static string Size(long bytes) => bytes >= 1L << 30 ? $"{bytes / (double)(1L << 30):0.00} GB" : $"{bytes / (double)(1 << 20):0.0} MB";
 
 static string SourceKey(StartupSource source) => source switch
 {
