@@ -60,9 +60,9 @@ public class AppSettingsServiceTests
         Sandbox.SetValue("CurrentUser", "Registry64", @"SOFTWARE\CleanerPC", "InstallerLanguage", "ru");
 
         Assert.Equal("uk", AppSettingsService.Load().Language);
-        Assert.False(File.Exists(Path.Combine(Sandbox.Data, "registry", "LocalMachine", "Registry64", "SOFTWARE", "CleanerPC", "InstallerLanguage")));
+        Assert.False(File.Exists(Sandbox.ValuePath("LocalMachine", "Registry64", @"SOFTWARE\CleanerPC", "InstallerLanguage")));
         Assert.Equal("ru", AppSettingsService.Load().Language);
         Assert.Equal("ru", AppSettingsService.Load().Language);
-        Assert.False(File.Exists(Path.Combine(Sandbox.Data, "registry", "CurrentUser", "Registry64", "SOFTWARE", "CleanerPC", "InstallerLanguage")));
+        Assert.False(File.Exists(Sandbox.ValuePath("CurrentUser", "Registry64", @"SOFTWARE\CleanerPC", "InstallerLanguage")));
     }
 }

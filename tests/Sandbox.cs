@@ -26,12 +26,18 @@ internal static class Sandbox
     }
 
     /// <summary>
+    /// The file in which the registry stand-in keeps a value.
+    /// </summary>
+    public static string ValuePath(string hive, string view, string key, string name) =>
+        Path.Combine(Data, "registry", hive, view, key.Replace('\\', '/'), name);
+
+    /// <summary>
     /// Lays a registry value down as the registry stand-in keeps it.
     /// </summary>
     public static void SetValue(string hive, string view, string key, string name, string value)
     {
-        var folder = Path.Combine(Data, "registry", hive, view, key.Replace('\\', '/'));
-        Directory.CreateDirectory(folder);
-        File.WriteAllText(Path.Combine(folder, name), value);
+        var path = ValuePath(hive, view, key, name);
+        Directory.CreateDirectory(Path.GetDirectoryName(path)!);
+        File.WriteAllText(path, value);
     }
 }

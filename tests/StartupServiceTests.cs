@@ -36,7 +36,7 @@ public class StartupServiceTests
     {
         Sandbox.Reset();
         Sandbox.SetValue("LocalMachine", "Registry32", RunKey, "App", "/opt/app");
-        var backup = Path.Combine(Sandbox.Data, "registry", "LocalMachine", "Registry32", "SOFTWARE", "CleanerPC", "DisabledStartup", "App");
+        var backup = Sandbox.ValuePath("LocalMachine", "Registry32", @"SOFTWARE\CleanerPC\DisabledStartup", "App");
 
         Assert.Equal("Entry disabled and backed up by CleanerPC.", StartupService.Disable(Find("App")));
         var disabled = Find("App");
