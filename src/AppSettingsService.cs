@@ -85,13 +85,13 @@ public static class AppSettingsService
                 using var baseKey = RegistryKey.OpenBaseKey(hive, RegistryView.Registry64);
                 foreach (var subKey in new[] { @"SOFTWARE\CleanerPC", @"SOFTWARE\CleanPC" })
                 {
-                    using var key = baseKey.OpenSubKey(subKey, writable: true);
+                    using var key = baseKey.OpenSubKey(subKey, writable: false);
                     var value = key?.GetValue("InstallerLanguage")?.ToString();
                     if (!string.IsNullOrWhiteSpace(value))
                     {
-                        // Deleting may fail without write access to the key; the value is still
-                        // used.
-                        try { key?.DeleteValue("InstallerLanguage", false); } catch { }
+                        // The key is reopened for writing to delete the value; without write access
+                        // that fails and the value is still used.
+                        try { using var writableKey = baseKey.OpenSubKey(subKey, writable: true); writableKey?.DeleteValue("InstallerLanguage", false); } catch { }
                         return value;
                     }
                 }

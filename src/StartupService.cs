@@ -199,6 +199,8 @@ public static class StartupService
             if (!Directory.Exists(folder)) return;
             foreach (var file in Directory.EnumerateFiles(folder))
             {
+                // The folder's hidden desktop.ini holds its display settings and is no entry.
+                if (Path.GetFileName(file).Equals("desktop.ini", StringComparison.OrdinalIgnoreCase)) continue;
                 // For enabled file items, the scope tag ("USER" or "COMMON") is passed in the
                 // BackupPath slot; DisableFile reads it from there.
                 result.Add(new StartupItem(Path.GetFileNameWithoutExtension(file), file, StartupSource.StartupFolder, file, true, RegistryView.Default, scope));
@@ -207,9 +209,12 @@ public static class StartupService
         catch { }
     }
 
-    private static string DisabledStartupDir()
+    private static string DisabledStartupDir(string scope)
     {
-        var dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CleanerPC", "DisabledStartup");
+        // A user's files are kept in that user's own data folder and common ones machine-wide, so
+        // no user sees or restores another user's shortcut.
+        var root = scope == "COMMON" ? Environment.SpecialFolder.CommonApplicationData : Environment.SpecialFolder.LocalApplicationData;
+        var dir = Path.Combine(Environment.GetFolderPath(root), "CleanerPC", "DisabledStartup");
         // Created on every call so both reading and moving can assume the folder exists.
         Directory.CreateDirectory(dir);
         return dir;
@@ -222,10 +227,10 @@ public static class StartupService
             var scope = item.BackupPath == "COMMON" ? "COMMON" : "USER";
             // Backup names are prefixed with the scope, for example COMMON__app.lnk, so the file
             // can be returned to the right startup folder.
-            var dest = Path.Combine(DisabledStartupDir(), scope + "__" + Path.GetFileName(item.Location));
+            var dest = Path.Combine(DisabledStartupDir(scope), scope + "__" + Path.GetFileName(item.Location));
             // On a name clash a timestamp is added, for example USER__app_20240101120000.lnk, so
             // an earlier backup is never overwritten.
-            if (File.Exists(dest)) dest = Path.Combine(DisabledStartupDir(), scope + "__" + Path.GetFileNameWithoutExtension(item.Location) + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + Path.GetExtension(item.Location));
+            if (File.Exists(dest)) dest = Path.Combine(DisabledStartupDir(scope), scope + "__" + Path.GetFileNameWithoutExtension(item.Location) + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + Path.GetExtension(item.Location));
             File.Move(item.Location, dest);
             return Lang.Pick("Startup shortcut disabled and backed up by CleanerPC.", "Ярлык автозагрузки отключён и сохранён в резерве CleanerPC.", "Ярлик автозавантаження вимкнено та збережено в резерві CleanerPC.");
         }
@@ -236,7 +241,7 @@ public static class StartupService
     {
         try
         {
-            foreach (var file in Directory.EnumerateFiles(DisabledStartupDir()))
+            foreach (var file in Directory.EnumerateFiles(DisabledStartupDir("USER")).Concat(Directory.EnumerateFiles(DisabledStartupDir("COMMON"))))
             {
                 var fileName = Path.GetFileName(file);
                 var scope = fileName.StartsWith("COMMON__", StringComparison.OrdinalIgnoreCase) ? "COMMON" : "USER";
@@ -296,16 +301,17 @@ public static class StartupService
                 var all = string.Join(" ", cells);
                 // Logon and boot triggers are matched by their localized text in English, Russian
                 // and Ukrainian; tasks shown in other UI languages are never listed.
-                if (!(all.Contains("At log on", StringComparison.OrdinalIgnoreCase) ||
-                      all.Contains("At startup", StringComparison.OrdinalIgnoreCase) ||
+                if (!(all.Contains("At logon", StringComparison.OrdinalIgnoreCase) ||
+                      all.Contains("At system start up", StringComparison.OrdinalIgnoreCase) ||
                       all.Contains("При входе", StringComparison.OrdinalIgnoreCase) ||
                       all.Contains("При запуске", StringComparison.OrdinalIgnoreCase) ||
                       all.Contains("При вході", StringComparison.OrdinalIgnoreCase) ||
                       all.Contains("Під час запуску", StringComparison.OrdinalIgnoreCase)))
                     continue;
-                // The task is counted as disabled if any cell contains a localized "Disabled"
-                // word, so a path or name containing that word will also read as disabled.
-                bool enabled = !all.Contains("Disabled", StringComparison.OrdinalIgnoreCase) && !all.Contains("Отключено", StringComparison.OrdinalIgnoreCase) && !all.Contains("Вимкнено", StringComparison.OrdinalIgnoreCase);
+                // The task is counted as disabled if its state cell (11) holds a localized
+                // "Disabled" word; other cells, such as the idle time, use that word too.
+                var state = cells.Count > 11 ? cells[11] : all;
+                bool enabled = !state.Contains("Disabled", StringComparison.OrdinalIgnoreCase) && !state.Contains("Отключено", StringComparison.OrdinalIgnoreCase) && !state.Contains("Вимкнено", StringComparison.OrdinalIgnoreCase);
                 // The full task path, with its leading backslash, is kept as Location because
                 // schtasks /TN needs it; cell 8 holds the command when present.
                 result.Add(new StartupItem(name.TrimStart('\\'), cells.Count > 8 ? cells[8] : Lang.Pick("Task Scheduler", "Планировщик заданий", "Планувальник завдань"), StartupSource.ScheduledTask, name, enabled));

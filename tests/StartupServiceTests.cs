@@ -7,9 +7,10 @@ public class StartupServiceTests
 
     private static StartupItem Find(string name) => StartupService.GetItems().Single(x => x.Name == name);
 
-    // A row of schtasks' verbose CSV: cell 1 the task path, cell 8 the command.
+    // A row of schtasks' verbose CSV: cell 1 the task path, cell 8 the command, cell 11 the state,
+    // cell 12 the idle time, which is "Disabled" for most tasks.
     private static string Task(string path, string command, string state, string trigger) =>
-        $"\"PC\",\"{path}\",\"N/A\",\"Ready\",\"Interactive only\",\"N/A\",\"0\",\"Admin\",\"{command}\",\"N/A\",\"N/A\",\"{state}\",\"{trigger}\"";
+        $"\"PC\",\"{path}\",\"N/A\",\"Ready\",\"Interactive only\",\"N/A\",\"0\",\"Admin\",\"{command}\",\"N/A\",\"N/A\",\"{state}\",\"Disabled\",\"{trigger}\"";
 
     [Fact]
     public void GetItemsListsRunKeysOfBothHivesAndViewsWithBackups()
@@ -57,8 +58,8 @@ public class StartupServiceTests
         Sandbox.Reset();
         File.WriteAllLines(TasksFile, new[]
         {
-            Task(@"\Vendor\Updater", "/opt/vendor/update", "Enabled", "At log on"),
-            Task(@"\Boot", "/opt/boot", "Disabled", "At startup"),
+            Task(@"\Vendor\Updater", "/opt/vendor/update", "Enabled", "At logon time"),
+            Task(@"\Boot", "/opt/boot", "Disabled", "At system start up"),
             Task(@"\Daily", "/opt/daily", "Enabled", "Daily"),
         });
 
@@ -72,7 +73,7 @@ public class StartupServiceTests
     public void DisableThenEnableSwitchesTask()
     {
         Sandbox.Reset();
-        File.WriteAllLines(TasksFile, new[] { Task(@"\Vendor\Updater", "/opt/vendor/update", "Enabled", "At log on") });
+        File.WriteAllLines(TasksFile, new[] { Task(@"\Vendor\Updater", "/opt/vendor/update", "Enabled", "At logon time") });
 
         Assert.Equal("Task disabled.", StartupService.Disable(Find(@"Vendor\Updater")));
         Assert.Contains("\"Disabled\"", File.ReadAllText(TasksFile));
@@ -91,7 +92,7 @@ public class StartupServiceTests
         var startup = Directory.CreateDirectory(Path.Combine(Sandbox.Data, "Startup")).FullName;
         var file = Path.Combine(startup, "cleanerpc-test.desktop");
         File.WriteAllText(file, "x");
-        var backup = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CleanerPC", "DisabledStartup", "USER__cleanerpc-test.desktop");
+        var backup = Path.Combine(Sandbox.Data, "CleanerPC", "DisabledStartup", "USER__cleanerpc-test.desktop");
         var cwd = Directory.GetCurrentDirectory();
         // On Linux the Startup folder resolves to "", so Enable restores into the current folder.
         Directory.SetCurrentDirectory(startup);
@@ -101,6 +102,10 @@ public class StartupServiceTests
             Assert.False(File.Exists(file));
             var disabled = Find("cleanerpc-test");
             Assert.Equal(new StartupItem("cleanerpc-test", backup, StartupSource.StartupFolder, "USER", false, default, backup), disabled);
+            // Another user, with a data folder of their own, does not see the backup.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Sandbox.Data, "other"));
+            Assert.DoesNotContain(StartupService.GetItems(), x => x.Name == "cleanerpc-test");
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Sandbox.Data);
 
             Assert.Equal("Startup shortcut restored.", StartupService.Enable(disabled));
             Assert.True(File.Exists(file));
@@ -108,8 +113,8 @@ public class StartupServiceTests
         }
         finally
         {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Sandbox.Data);
             Directory.SetCurrentDirectory(cwd);
-            File.Delete(backup);
         }
     }
 
