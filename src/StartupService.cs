@@ -43,9 +43,9 @@ public static class StartupService
         var result = new List<StartupItem>();
         // The current-user hive is read once with the default view, while the machine hive is read
         // in both 64-bit and 32-bit views so entries from both registry halves appear.
-        ReadRegistry(result, Microsoft.Win32.RegistryHive.CurrentUser, RegistryView.Default, StartupSource.RegistryCurrentUser);
-        ReadRegistry(result, Microsoft.Win32.RegistryHive.LocalMachine, RegistryView.Registry64, StartupSource.RegistryLocalMachine);
-        ReadRegistry(result, Microsoft.Win32.RegistryHive.LocalMachine, RegistryView.Registry32, StartupSource.RegistryLocalMachine);
+        ReadRegistry(result, RegistryHive.CurrentUser, RegistryView.Default, StartupSource.RegistryCurrentUser);
+        ReadRegistry(result, RegistryHive.LocalMachine, RegistryView.Registry64, StartupSource.RegistryLocalMachine);
+        ReadRegistry(result, RegistryHive.LocalMachine, RegistryView.Registry32, StartupSource.RegistryLocalMachine);
         ReadStartupFolder(result, Environment.GetFolderPath(Environment.SpecialFolder.Startup), "USER");
         ReadStartupFolder(result, Environment.GetFolderPath(Environment.SpecialFolder.CommonStartup), "COMMON");
         // Disabled files live outside both startup folders, so they are read separately and shown
@@ -70,8 +70,8 @@ public static class StartupService
         if (!item.Enabled) return Lang.Pick("Entry is already disabled.", "Запись уже отключена.", "Запис уже вимкнено.");
         return item.Source switch
         {
-            StartupSource.RegistryCurrentUser => DisableRegistry(item, Microsoft.Win32.RegistryHive.CurrentUser),
-            StartupSource.RegistryLocalMachine => DisableRegistry(item, Microsoft.Win32.RegistryHive.LocalMachine),
+            StartupSource.RegistryCurrentUser => DisableRegistry(item, RegistryHive.CurrentUser),
+            StartupSource.RegistryLocalMachine => DisableRegistry(item, RegistryHive.LocalMachine),
             StartupSource.StartupFolder => DisableFile(item),
             StartupSource.ScheduledTask => RunSchtasks("/Change", "/TN", item.Location, "/Disable") ? Lang.Pick("Task disabled.", "Задача отключена.", "Завдання вимкнено.") : Lang.Pick("Could not disable task.", "Не удалось отключить задачу.", "Не вдалося вимкнути завдання."),
             _ => Lang.Pick("Unknown source.", "Неизвестный источник.", "Невідоме джерело.")
@@ -83,8 +83,8 @@ public static class StartupService
         if (item.Enabled) return Lang.Pick("Entry is already enabled.", "Запись уже включена.", "Запис уже увімкнено.");
         return item.Source switch
         {
-            StartupSource.RegistryCurrentUser => EnableRegistry(item, Microsoft.Win32.RegistryHive.CurrentUser),
-            StartupSource.RegistryLocalMachine => EnableRegistry(item, Microsoft.Win32.RegistryHive.LocalMachine),
+            StartupSource.RegistryCurrentUser => EnableRegistry(item, RegistryHive.CurrentUser),
+            StartupSource.RegistryLocalMachine => EnableRegistry(item, RegistryHive.LocalMachine),
             StartupSource.StartupFolder => EnableFile(item),
             StartupSource.ScheduledTask => RunSchtasks("/Change", "/TN", item.Location, "/Enable") ? Lang.Pick("Task enabled.", "Задача включена.", "Завдання увімкнено.") : Lang.Pick("Could not enable task.", "Не удалось включить задачу.", "Не вдалося увімкнути завдання."),
             _ => Lang.Pick("Unknown source.", "Неизвестный источник.", "Невідоме джерело.")
@@ -121,11 +121,11 @@ public static class StartupService
         catch { }
     }
 
-    private static void ReadRegistry(List<StartupItem> result, Microsoft.Win32.RegistryHive hive, RegistryView view, StartupSource source)
+    private static void ReadRegistry(List<StartupItem> result, RegistryHive hive, RegistryView view, StartupSource source)
     {
         try
         {
-            using var root = Microsoft.Win32.RegistryKey.OpenBaseKey(hive, view);
+            using var root = RegistryKey.OpenBaseKey(hive, view);
             // The Run key is disposed before the backup key is opened, and a missing Run key still
             // lets disabled values be listed.
             using (var run = root.OpenSubKey(RunKey, false))
@@ -153,11 +153,11 @@ public static class StartupService
         catch { }
     }
 
-    private static string DisableRegistry(StartupItem item, Microsoft.Win32.RegistryHive hive)
+    private static string DisableRegistry(StartupItem item, RegistryHive hive)
     {
         try
         {
-            using var root = Microsoft.Win32.RegistryKey.OpenBaseKey(hive, item.RegistryView);
+            using var root = RegistryKey.OpenBaseKey(hive, item.RegistryView);
             using var run = root.OpenSubKey(RunKey, true);
             if (run is null) return Lang.Pick("Startup registry key is unavailable.", "Раздел автозагрузки недоступен.", "Розділ автозавантаження недоступний.");
             // The command is read from the live key first, so a value already removed elsewhere is
@@ -174,11 +174,11 @@ public static class StartupService
         catch (Exception ex) { return Lang.Pick("Error: ", "Ошибка: ", "Помилка: ") + ex.Message; }
     }
 
-    private static string EnableRegistry(StartupItem item, Microsoft.Win32.RegistryHive hive)
+    private static string EnableRegistry(StartupItem item, RegistryHive hive)
     {
         try
         {
-            using var root = Microsoft.Win32.RegistryKey.OpenBaseKey(hive, item.RegistryView);
+            using var root = RegistryKey.OpenBaseKey(hive, item.RegistryView);
             using var backup = root.OpenSubKey(DisabledKey, true);
             var command = backup?.GetValue(item.Name)?.ToString();
             if (command is null) return Lang.Pick("Backup entry was not found.", "Резервная запись не найдена.", "Резервний запис не знайдено.");
