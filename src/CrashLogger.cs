@@ -23,7 +23,7 @@ internal static class CrashLogger
             sb.AppendLine($"UTC: {DateTime.UtcNow:O}");
             sb.AppendLine($"Local: {DateTime.Now:O}");
             sb.AppendLine($"Source: {source}");
-            sb.AppendLine("CleanerPC: 4.1.6");
+            sb.AppendLine($"{AppConfig.ProductName}: {AppConfig.Version}");
             sb.AppendLine($"OS: {Environment.OSVersion}");
             sb.AppendLine($"64-bit OS: {Environment.Is64BitOperatingSystem}");
             sb.AppendLine($"64-bit process: {Environment.Is64BitProcess}");
