@@ -105,7 +105,6 @@ public class StartupServiceTests
             // Another user, with a data folder of their own, does not see the backup.
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Sandbox.Data, "other"));
             Assert.DoesNotContain(StartupService.GetItems(), x => x.Name == "cleanerpc-test");
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Sandbox.Data);
 
             Assert.Equal("Startup shortcut restored.", StartupService.Enable(disabled));
             Assert.True(File.Exists(file));
